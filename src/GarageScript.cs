@@ -98,6 +98,7 @@ public class GarageScript : MonoBehaviour {
 
 	public void Ok ()
 	{
+		carSelectionOptions (1);
 	}
 
 

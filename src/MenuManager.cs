@@ -126,6 +126,7 @@ public class MenuManager : MonoBehaviour
 		}
 		//For GarageOptions
 		if (isGarageSelection) {
+			isGarageSelection = false;
 			LevelSelection.SetActive (false);
 			Play ();
 		}
