@@ -25,12 +25,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Copies a GameObject, with its tag and active state, into the loaded scene.
+		/// Copies a prefab GameObject, with its tag and active state, into the loaded scene.
 		/// </summary>
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = (GameObject)original;
-			GameObject copy = new GameObject (source.name + "(Clone)", source.transform.parent == null ? null : source.transform.parent.gameObject);
+			GameObject copy = new GameObject (source.name + "(Clone)");
 			copy.tag = source.tag;
 			copy.SetActive (source.activeSelf);
 			copy.transform.position = position;
@@ -171,7 +171,6 @@ namespace UnityEngine
 
 	public struct Quaternion
 	{
-		public float x, y, z, w;
 	}
 
 	public static class Time
@@ -225,7 +224,7 @@ namespace UnityEngine
 			Save ();
 		}
 
-		public static void Save ()
+		static void Save ()
 		{
 			File.WriteAllLines (file, saved.Select (pair => pair.Key + "=" + pair.Value));
 		}
