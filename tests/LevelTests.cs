@@ -23,6 +23,15 @@ public class LevelTests
 		return Game.Run ("wait " + (seconds - 2), "park", "wait 4");
 	}
 
+	/// <summary>
+	/// Restarts the level and clears it again within the three-star time.
+	/// </summary>
+	static void ReplayAndClear ()
+	{
+		Game.Run ("click GameController.restart");
+		ClearAt (30);
+	}
+
 	static int StarsShown ()
 	{
 		return Game.Get<GameController> ().stars.Count (star => star.activeSelf);
@@ -161,28 +170,23 @@ public class LevelTests
 	{
 		Play (1);
 		ClearAt (30);
-		Game.Run ("click GameController.restart");
-		ClearAt (30);
+		ReplayAndClear ();
 		Assert.True (Game.Shown ("Rateus_Panel"));
 		Assert.False (Game.Shown ("Level_ClearedDialodge"));
 		Game.Run ("click GameController.NOtNow");
 		Assert.True (Game.Shown ("Level_ClearedDialodge"));
 		Assert.False (Game.Shown ("Rateus_Panel"));
 
-		Game.Run ("click GameController.restart");
-		ClearAt (30);
-		Game.Run ("click GameController.restart");
-		ClearAt (30);
+		ReplayAndClear ();
+		ReplayAndClear ();
 		Assert.True (Game.Shown ("Rateus_Panel"));
 		string printed = Game.Run ("click GameController.RateUs");
 		Assert.Contains ("[open] https://play.google.com/store/apps/details?id=", printed);
 		Assert.True (PlayerPrefs.HasKey ("isttime"));
 		Assert.True (Game.Shown ("Level_ClearedDialodge"));
 
-		Game.Run ("click GameController.restart");
-		ClearAt (30);
-		Game.Run ("click GameController.restart");
-		ClearAt (30);
+		ReplayAndClear ();
+		ReplayAndClear ();
 		Assert.True (Game.Shown ("Level_ClearedDialodge"));
 		Assert.False (Game.Shown ("Rateus_Panel"));
 	}
