@@ -176,6 +176,9 @@ public class GameController : MonoBehaviour
 			AdsManager.Instance.ShowInterstitial ();
 		}
 		buttonsource.PlayOneShot (ButtonPress, 0.5F);
+		if (PlayerPrefs.GetInt ("Music") == 0) {
+			AudioListener.volume = 1;
+		}
 		Time.timeScale = 1;
 		Application.LoadLevel (0);
 		MenuManager.isGarageSelection = true;

@@ -92,7 +92,13 @@ public class GarageScript : MonoBehaviour {
 		garageEnvo.SetActive(true);
 		GameEnvo.SetActive(true);
 		MainMenu.SetActive(true);
+		// The garage stays loaded, so it shows vehicle 0 again to match the counter.
 		vehicleCounter = 0;
+		vehicles[0].SetActive(true);
+		vehicles[1].SetActive(false);
+		updateVehicleName(0);
+		updateCashOptions(0);
+		updateCarStats(0);
 
 	}
 

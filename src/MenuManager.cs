@@ -295,7 +295,7 @@ public class MenuManager : MonoBehaviour
 
             musicOnOff [1].SetActive (true);
             musicOnOff [0].SetActive (false);
-            buttonsource.Stop();
+            musicSource.Stop();
         
 
         }
@@ -310,7 +310,7 @@ public class MenuManager : MonoBehaviour
           
             musicOnOff [1].SetActive (false);
             musicOnOff [0].SetActive (true);
-            buttonsource.Play();
+            musicSource.Play();
 		}
 
 

@@ -113,9 +113,15 @@ public class GarageTests
 	public void MenuLeavesTheGarage ()
 	{
 		Game.Install ();
-		Game.Run ("click MenuManager.Play", "click GarageScript.Menu");
+		Game.Run ("click MenuManager.Play", "click GarageScript.carSelectionOptions 3", "click GarageScript.Menu");
 
 		Assert.True (Game.Shown ("Mainmenu"));
 		Assert.False (Game.Shown ("GarageCanvas"));
+
+		Game.Run ("click MenuManager.Play");
+		GarageScript garage = Game.Get<GarageScript> ();
+		Assert.Equal ("City Hatchback", garage.vehicleNameText.text);
+		Assert.True (garage.vehicles [0].activeSelf);
+		Assert.False (garage.vehicles [1].activeSelf);
 	}
 }

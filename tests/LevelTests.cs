@@ -232,9 +232,10 @@ public class LevelTests
 	public void LeavingForTheGarageOnceDoesNotKeepTheMenuInTheGarage ()
 	{
 		Play (1);
-		Game.Run ("click GameController.Garage");
+		Game.Run ("click GameController.Pause", "click GameController.Garage");
 		Assert.Equal (0, Application.loadedLevel);
 		Assert.True (Game.Shown ("GarageCanvas"));
+		Assert.Equal (1, AudioListener.volume);
 
 		Game.Run ("click GarageScript.carSelectionOptions 1", "click MenuManager.PlayLevel 1", "click MenuManager.Go", "click GameController.Menu");
 
