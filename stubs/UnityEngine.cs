@@ -27,16 +27,16 @@ namespace UnityEngine
 		/// <summary>
 		/// Copies a prefab GameObject, with its tag and active state, into the loaded scene.
 		/// </summary>
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			GameObject source = (GameObject)original;
+			GameObject source = original as GameObject;
 			GameObject copy = new GameObject (source.name + "(Clone)");
 			copy.tag = source.tag;
 			copy.SetActive (source.activeSelf);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			SceneManager.objects.Add (copy);
-			return copy;
+			return copy as T;
 		}
 
 		public static void Destroy (Object obj)
