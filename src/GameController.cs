@@ -36,7 +36,6 @@ public class GameController : MonoBehaviour
 	public GameObject car;
 	public GameObject IntsPoint;
 	int typeOfControl;
-	GameObject temp;
 	[Header ("Sound/Music")]
 	public AudioSource bgMusic, buttonsource;
 	public AudioClip winningSound, instructions, tempClip, FailedClip, ButtonPress, StarSound;
